@@ -274,6 +274,7 @@ public class MoveObject2 : MonoBehaviour {
 
     public void WhenDie()
     {
+        Camera.main.gameObject.GetComponent<YummyManager>().GenOop(gameObject);
         gameObject.transform.position = Vector2.zero;
         objSpriteRender.GetComponent<ControlRenderSprite>().OnBiten();
     }
@@ -341,8 +342,8 @@ public class MoveObject2 : MonoBehaviour {
     {
         // Unlocks the next level and grants a life once the level target is reached on the highest
         // unlocked level. After the unlock this test fails, so it fires once.
-        if (scoreHunted >= PlayerPrefs.GetInt("currentLvlScore") && myFishs.currentLvlPlaying >= PlayerPrefs.GetInt("lvlCurrentUnlocked"))
-        { PlayerPrefs.SetInt("lvlCurrentUnlocked", PlayerPrefs.GetInt("lvlCurrentUnlocked") + 1);
+        if (scoreHunted >= PlayerPrefs.GetInt("currentLvlScore") && myFishs.currentLvlPlaying >= PlayerPrefs.GetInt("lvlCurrentUnlocked", 1))
+        { PlayerPrefs.SetInt("lvlCurrentUnlocked", PlayerPrefs.GetInt("lvlCurrentUnlocked", 1) + 1);
         PlayerPrefs.SetInt("playerLive", PlayerPrefs.GetInt("playerLive") + 1);
         
         }
