@@ -268,6 +268,7 @@ public class MoveObject2 : MonoBehaviour {
         WhenDie();
         scoreHunted =0;
         currentLvState = myFishs.fishLvState.lv1;
+        isUnloclNextLvl = false;
         gameMenu.updateScore();
         gameMenu.updateSlideLevelFish();
     }

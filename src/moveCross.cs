@@ -15,12 +15,10 @@ public class moveCross : MonoBehaviour {
         {
             if (Input.GetTouch(0).phase == TouchPhase.Moved)
             {
-				// The angle uses the position from before this frame's move, so the gun trails the
-				// cross by one step.
-				lookPos = transform.position - gun.transform.position ;
-				float angle = Mathf.Atan2(lookPos.y, lookPos.x) * Mathf.Rad2Deg;
                 Vector2 position = Input.GetTouch(0).deltaPosition;
 				transform.Translate(position.x * speed * Time.deltaTime, position.y * speed * Time.deltaTime, 0);
+				lookPos = transform.position - gun.transform.position ;
+				float angle = Mathf.Atan2(lookPos.y, lookPos.x) * Mathf.Rad2Deg;
 				// Subtracting 90 turns the sprite's up axis, not its right axis, toward the cross.
 				gun.transform.rotation = Quaternion.AngleAxis(angle - 90, Vector3.forward);
 			}

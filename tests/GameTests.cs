@@ -224,7 +224,7 @@ public class GameTests
         Engine.Frame(dt, Scenes.Drag(100, 0));
         Assert.Equal(4f, cross.position.x, 4);
         var aim = Scenes.Find("Gun").transform.rotation * new Vector3(0, 1, 0);
-        Assert.Equal((0.6f, 0.8f), ((float)System.Math.Round(aim.x, 4), (float)System.Math.Round(aim.y, 4)));
+        Assert.Equal((0.7071f, 0.7071f), ((float)System.Math.Round(aim.x, 4), (float)System.Math.Round(aim.y, 4)));
     }
 
     [Fact]
