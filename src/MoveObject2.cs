@@ -22,7 +22,7 @@ public class MoveObject2 : MonoBehaviour {
     public AudioClip onDie;
     public AudioClip onUp;
     bool isStart = false;
-    bool isUnloclNextLvl = false;
+    bool isUnlockNextLvl = false;
     public GameObject objSpriteRender;
     public static bool isHunting = false;
     List<GameObject> listFishs;
@@ -49,7 +49,7 @@ public class MoveObject2 : MonoBehaviour {
         // index 0.
         FishForHuntObject();
         isLeft = true;
-        isUnloclNextLvl = false;
+        isUnlockNextLvl = false;
         
         gameMenu.updateSlideLevelFish();
         currentLvState = myFishs.fishLvState.lv1;
@@ -63,7 +63,7 @@ public class MoveObject2 : MonoBehaviour {
 
     public void CheckPlayerStat()
     {
-        coltrolToNextLvl();
+        controlToNextLvl();
         updateFishPlayer();
     }
     void Update() {
@@ -112,23 +112,23 @@ public class MoveObject2 : MonoBehaviour {
         // play once on entering lv2 and once more on going from lv2 to lv3.
         if (gameMenu.SlideLevelFish.GetComponent<UISlider>().value> 0.3f && gameMenu.SlideLevelFish.GetComponent<UISlider>().value < 0.6f)
         {
-            if(!isUnloclNextLvl)
+            if(!isUnlockNextLvl)
             {
                 otherSoundPlayHere.clip = onUp;
                 otherSoundPlayHere.Play();
             }
-            isUnloclNextLvl = true;
+            isUnlockNextLvl = true;
             currentLvState = myFishs.fishLvState.lv2;
         }
         if (gameMenu.SlideLevelFish.GetComponent<UISlider>().value > 0.6f)
         {
-            if (isUnloclNextLvl)
+            if (isUnlockNextLvl)
             {
                 otherSoundPlayHere.clip = onUp;
                 otherSoundPlayHere.Play();
             }
             
-            isUnloclNextLvl = false;
+            isUnlockNextLvl = false;
             currentLvState = myFishs.fishLvState.lv3;
         }
 
@@ -268,7 +268,7 @@ public class MoveObject2 : MonoBehaviour {
         WhenDie();
         scoreHunted =0;
         currentLvState = myFishs.fishLvState.lv1;
-        isUnloclNextLvl = false;
+        isUnlockNextLvl = false;
         gameMenu.updateScore();
         gameMenu.updateSlideLevelFish();
     }
@@ -339,7 +339,7 @@ public class MoveObject2 : MonoBehaviour {
         }
     }
 
-    void coltrolToNextLvl()
+    void controlToNextLvl()
     {
         // Unlocks the next level and grants a life once the level target is reached on the highest
         // unlocked level. After the unlock this test fails, so it fires once.
