@@ -30,7 +30,7 @@ public class MoveObject2 : MonoBehaviour {
     public static bool ooopDone = false;
     public GameMenu gameMenu;
     public float hungtingTime;
-    int j ;
+    int huntIndex ;
     GameObject objFish;
     public float cdTime;
     // Use this for initialization
@@ -172,7 +172,7 @@ public class MoveObject2 : MonoBehaviour {
 
     /// <summary>
     /// Auto-chase through listFishs. FindFishHunt must fill the list before isHunting is set, or
-    /// listFishs[j] is out of range.
+    /// listFishs[huntIndex] is out of range.
     /// </summary>
     public void OnPlayerHuntling()
     {
@@ -186,7 +186,7 @@ public class MoveObject2 : MonoBehaviour {
             objSpriteRender.GetComponent<ControlRenderSprite>().OnBiteDone();
         }
 
-        if (gameObject.transform.position.x < listFishs[j].transform.position.x)
+        if (gameObject.transform.position.x < listFishs[huntIndex].transform.position.x)
         {
             isLeft = false;
         }
@@ -196,11 +196,11 @@ public class MoveObject2 : MonoBehaviour {
         }
         // Each frame covers 15% of the remaining gap (a gap of 2 becomes 1.7), so speed depends on
         // frame rate.
-        gameObject.transform.position = Vector2.Lerp(gameObject.transform.position, listFishs[j].transform.position, 0.15f);
+        gameObject.transform.position = Vector2.Lerp(gameObject.transform.position, listFishs[huntIndex].transform.position, 0.15f);
         // Within 0.1 units it moves to the next target. It stays on the last one.
-        if (Vector2.Distance(gameObject.transform.position, listFishs[j].transform.position) < 0.1f && j < listFishs.Count-1)
+        if (Vector2.Distance(gameObject.transform.position, listFishs[huntIndex].transform.position) < 0.1f && huntIndex < listFishs.Count-1)
         {
-            j++;
+            huntIndex++;
            objSpriteRender.GetComponent<ControlRenderSprite>().OnBiteDone();
         }
 
@@ -212,7 +212,7 @@ public class MoveObject2 : MonoBehaviour {
     /// </summary>
     public void FishForHuntObject()
     {
-        j = 0;
+        huntIndex = 0;
         FishsForHunt = GameObject.FindGameObjectsWithTag("fishHunted");
         if (objFish == null)
         {
@@ -232,7 +232,7 @@ public class MoveObject2 : MonoBehaviour {
     /// </summary>
     public void FindFishHunt()
     {
-        j = 0;
+        huntIndex = 0;
         listFishs = new List<GameObject>();
         FishsForHunt = GameObject.FindGameObjectsWithTag("fishHunted");
 
