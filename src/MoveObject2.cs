@@ -72,7 +72,7 @@ public class MoveObject2 : MonoBehaviour {
             OnPlayerHuntling();
         }
             
-        #region moveFishPlayerJersey
+        #region moveFishPlayer
         // Only the sign of x changes here, so the size set by updateFishPlayer is kept. Positive x
         // means facing left.
         if(isLeft)

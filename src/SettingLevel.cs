@@ -15,7 +15,7 @@ public class SettingLevel : MonoBehaviour {
 	void Start () {
 
         AddClick();
-		gameObject.GetComponentInChildren<Text>().text = levelName.ToString();
+		gameObject.GetComponentInChildren<Text>().text = levelName;
 		lvlCurrentUnlocked = PlayerPrefs.GetInt("lvlCurrentUnlocked",1);
         if (lvlCurrent > lvlCurrentUnlocked)
         {
